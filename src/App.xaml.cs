@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace TicTacToe
+{    
+    public partial class App : Application
+    {
+    }
+}
