@@ -36,12 +36,14 @@ namespace TicTacToe.Fenster
             timerRest = 5;
             prb_state.Value = 5;
             dt.Tick += dt_Tick;
+            //wird das Fenster anders als über "Beenden" geschlossen (z.B. Titelleiste), hält der Timer trotzdem an
+            Closed += (s, e) => dt.Stop();
             dt.Start();
         }
 
         /// <summary>
-        /// Runs every second; after five ticks with no player move timerRest reaches 0 and
-        /// gameFinish(-2) shows the time-out.
+        /// Runs every second; after five ticks with no player move timerRest reaches 0,
+        /// gameFinish(-2) shows the time-out and the timer stops.
         /// </summary>
         private void dt_Tick(object sender, EventArgs e)
         {
@@ -50,6 +52,7 @@ namespace TicTacToe.Fenster
             if (timerRest == 0)
             {
                 gameFinish(-2);
+                dt.Stop();
             }
         }
 
