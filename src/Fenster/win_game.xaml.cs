@@ -107,7 +107,7 @@ namespace TicTacToe.Fenster
                     dt.Stop();
                 }
                 //Überprüfung, ob unentschieden ist
-                else if (unebtschieden())
+                else if (unentschieden())
                 {
                     gameFinish(0);
                     dt.Stop();
@@ -121,7 +121,7 @@ namespace TicTacToe.Fenster
         }
 
         /// <summary>
-        /// Only called after unebtschieden returned false, so at least one cell is free and the
+        /// Only called after unentschieden returned false, so at least one cell is free and the
         /// random loops below always end.
         /// </summary>
         public void computerDran()
@@ -249,7 +249,7 @@ namespace TicTacToe.Fenster
                 dt.Stop();
             }
             //Überprüfung, ob unentschieden ist
-            else if (unebtschieden())
+            else if (unentschieden())
             {
                 gameFinish(0);
                 dt.Stop();
@@ -338,7 +338,7 @@ namespace TicTacToe.Fenster
         /// Reads feld, not a copy, and treats a full board as a draw, so callers check gewonnen
         /// first.
         /// </summary>
-        public bool unebtschieden()
+        public bool unentschieden()
         {
             //prüft, ob alle Felder belegt sind, ist dies der Fall und es hat niemand gewonnen, ist es unentschieden
             for (int i = 0; i < feld.GetLength(0); i++)
